@@ -1,0 +1,41 @@
+using UnityEngine;
+using System.Collections;
+
+[RequireComponent(typeof(Animator))]
+public class LipAnim: MonoBehaviour {
+
+	private Animator animator;
+
+	private bool isPlaying;
+
+	void Awake()
+	{
+		animator = GetComponent<Animator>();
+	}
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	public void PlayLipAnim()
+	{
+		if (!isPlaying) {
+			animator.SetBool ("Smile", true);
+			AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo (0);
+			StartCoroutine (StopLipAnim (2.0f));
+		}
+	}
+
+	IEnumerator StopLipAnim(float waitTime)
+	{
+		yield return new WaitForSeconds (waitTime);
+		animator.SetBool ("Smile", false);
+	}
+
+}
