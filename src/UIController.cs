@@ -144,6 +144,18 @@ public class UIController : MonoBehaviour {
         ShowPage(previousPage);
     }
 
+    public void ShowHairStylePage(int girlId)
+    {
+        BackGroundAudioLoop.Instance.PlayButtonTapSound();
+        instance.selectedGirlId = girlId;
+        // Ids 0 to 3 are Amy, Anna, Blair and Sophia, one after None.
+        instance.currentGirl = (SelectedGirl)(girlId + 1);
+        instance.currentMode = SelectedMode.HairStyle;
+        Controller.main.DisableAllGameElemet();
+        Controller.main.EnableGameElement();
+        ShowPage("HairStyle");
+    }
+
     public void ShowAdornPage()
     {
         BackGroundAudioLoop.Instance.PlayButtonTapSound();

@@ -195,7 +195,11 @@ public static class SalonScene
         AddButton(mainMenu, "Exit", ui.ExitFromGame);
 
         GameObject selection = Child(uiObject, "GirlSelection");
-        foreach (string name in Girls) AddButton(selection, name, null);
+        for (int i = 0; i < Girls.Length; i++)
+        {
+            int girlId = i;
+            AddButton(selection, Girls[i], () => ui.ShowHairStylePage(girlId));
+        }
         AddButton(selection, "Back", ui.ShowPreviousPage);
 
         GameObject hairStyle = Child(uiObject, "HairStyle");
