@@ -298,6 +298,12 @@ public class HairController : MonoBehaviour {
 
 	public void StopEyeAnim()
 	{
+		// Strands call this every frame under the scissor and razor; only a playing drier animation
+		// is stopped, so a surprise keeps its 3 s.
+		if (!isDryerAnimPlaying)
+		{
+			return;
+		}
 		isDryerAnimPlaying = false;
 		Eye.GetComponent<EyeAnim>().StopDrierAnim();
 	}

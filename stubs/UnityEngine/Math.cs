@@ -41,10 +41,10 @@ namespace UnityEngine
             float la = a.magnitude, lb = b.magnitude;
             if (la < 1e-6f || lb < 1e-6f) return a + (b - a) * t;
             Vector3 na = a * (1 / la), nb = b * (1 / lb);
-            float angle = (float)Math.Acos(Mathf.Clamp(Dot(na, nb), -1, 1));
+            Vector3 axis = Cross(na, nb);
+            float angle = (float)Math.Atan2(axis.magnitude, Dot(na, nb));
             float length = la + (lb - la) * t;
             if (angle < 1e-6f) return na * length;
-            Vector3 axis = Cross(na, nb);
             if (axis.magnitude < 1e-6f) axis = Math.Abs(na.x) < 0.9f ? Cross(na, new Vector3(1, 0, 0)) : Cross(na, new Vector3(0, 1, 0));
             return Quaternion.AngleAxis(angle * t * Mathf.Rad2Deg, axis) * na * length;
         }

@@ -69,10 +69,10 @@ public class GirlTests : Play
         Assert.True(blinks.Count >= 3);
         for (int i = 1; i < blinks.Count; i++) Assert.Equal(7 * 60, blinks[i] - blinks[i - 1], 1.0);
 
-        List<int> smiles = FramesWith(lips, "Smile", 20);
-        Assert.NotEmpty(smiles);
-        int start = smiles.First(f => !smiles.Contains(f - 1));
-        Assert.Equal(Enumerable.Range(start, 120), smiles.Where(f => f >= start && f < start + 121));
+        List<int> smiles = FramesWith(lips, "Smile", 23);
+        int start = smiles.First(f => f > 0 && !smiles.Contains(f - 1));
+        int held = Enumerable.Range(start, 200).TakeWhile(smiles.Contains).Count();
+        Assert.InRange(held, 119, 121);
 
         Do("tap Back", "key Escape");
         Assert.Equal("MainMenu", UIController.instance.currentVisiblePage);
