@@ -74,7 +74,7 @@ public class GirlTests : Play
         int held = Enumerable.Range(start, 200).TakeWhile(smiles.Contains).Count();
         Assert.InRange(held, 119, 121);
 
-        Do("tap Back", "key Escape");
+        Do("tap Back", "key Escape", "wait 2.1");
         Assert.Equal("MainMenu", UIController.instance.currentVisiblePage);
         Assert.Empty(FramesWith(lips, "Smile", 21));
     }
