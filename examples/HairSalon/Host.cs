@@ -21,7 +21,7 @@ public static class Host
         switch (words[0])
         {
             case "tap":
-                GameObject target = Engine.Roots.SelectMany(Tree).FirstOrDefault(g => g.name == words[1] && g.activeInHierarchy && g.GetComponent<Button>() != null);
+                GameObject target = Engine.Live().FirstOrDefault(g => g.name == words[1] && g.activeInHierarchy && g.GetComponent<Button>() != null);
                 if (target == null) return "no active button " + words[1] + "\n";
                 target.GetComponent<Button>().onClick.Invoke();
                 Run(1);
@@ -68,13 +68,6 @@ public static class Host
         for (int i = 0; i < frames && !Engine.quit; i++) Engine.Frame();
     }
 
-    static System.Collections.Generic.IEnumerable<GameObject> Tree(GameObject go)
-    {
-        yield return go;
-        for (int i = 0; i < go.transform.childCount; i++)
-            foreach (GameObject g in Tree(go.transform.GetChild(i).gameObject)) yield return g;
-    }
-
     static string Path(GameObject go)
     {
         return go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
@@ -84,7 +77,7 @@ public static class Host
     public static string Look()
     {
         StringBuilder screen = new StringBuilder("page: " + UIController.instance.currentVisiblePage + "\n");
-        foreach (GameObject go in Engine.Roots.SelectMany(Tree).Where(g => g.activeInHierarchy))
+        foreach (GameObject go in Engine.Live().Where(g => g.activeInHierarchy))
         {
             StringBuilder shown = new StringBuilder();
             SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
