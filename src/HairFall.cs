@@ -25,7 +25,6 @@ public class HairFall : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         freefall = false;
-        GetComponent<SpriteRenderer>().color = HairController.main.GirlsDefaultColor[UIController.instance.selectedGirlId];
 
         addAnimEffect();
     }

@@ -157,6 +157,11 @@ public class ToolTests : Styling
 
         Do("down " + Along(15, 0.5f), "wait 0.1", "up");
         Assert.Equal(HairController.main.hairColors[2], Strand(15).GetComponent<SpriteRenderer>().color);
+
+        Do("tap Scissor", "down " + Along(15, 0.5f), "up", "wait 0.1");
+        Transform[] pieces = Falling("FallingHairStraight");
+        Assert.NotEmpty(pieces);
+        Assert.All(pieces, p => Assert.Equal(HairController.main.hairColors[2], p.GetComponent<SpriteRenderer>().color));
     }
 
     [Fact]
