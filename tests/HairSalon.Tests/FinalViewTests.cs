@@ -34,6 +34,8 @@ public class FinalViewTests : Play
         Do("tap Home", "tap Play", "tap Amy", "tap Next", "tap Done");
         Assert.Contains("Unity Ads: showing a blank ad", output.ToString());
         Assert.Equal("FinalView", UIController.instance.currentVisiblePage);
+        // Admob outlives the scene, so the other tests get a loaded interstitial again.
+        Admob.Instance.InterstitialAdClosed(null, System.EventArgs.Empty);
     }
 
     [Fact]
