@@ -15,8 +15,8 @@ public class Admob : MonoBehaviour
 
     private static Admob instance;
     private static bool family=false;
-    public string bannerAdID=string.Empty;
-    public  string interstitialAdID=string.Empty;
+    public string bannerAdID="YOUR_ADMOB_BANNER_ID";
+    public  string interstitialAdID="YOUR_ADMOB_INTERSTITIAL_ID";
 
 
 
@@ -77,7 +77,7 @@ public class Admob : MonoBehaviour
 
     private void RequestBanner(AdSize adSize)
     {
-        string adUnitId = "YOUR_ADMOB_BANNER_ID";
+        string adUnitId = bannerAdID;
 
         // Create a banner at the top of the screen.
         bannerView = new BannerView(adUnitId, adSize, AdPosition.Top);
@@ -105,7 +105,7 @@ public class Admob : MonoBehaviour
 
     private void RequestInterstitial()
     {
-        string adUnitId = "YOUR_ADMOB_INTERSTITIAL_ID";
+        string adUnitId = interstitialAdID;
 
         // Initialize an InterstitialAd.
         interstitial = new InterstitialAd(adUnitId);

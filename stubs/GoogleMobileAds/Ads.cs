@@ -40,12 +40,14 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> AdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
         public readonly AdSize size;
+        public readonly string adUnitId;
         public bool shown { get; private set; }
         bool destroyed;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
             size = adSize;
+            this.adUnitId = adUnitId;
             Debug.Log("AdMob: banner " + adSize + " at " + position + " for " + adUnitId);
         }
 
@@ -64,9 +66,10 @@ namespace GoogleMobileAds.Api
     {
         public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosed;
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
+        public readonly string adUnitId;
         bool loaded, destroyed;
 
-        public InterstitialAd(string adUnitId) { }
+        public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
         public void LoadAd(AdRequest request)
         {

@@ -76,10 +76,12 @@ public class MenuTests : Play
 
         InterstitialAd shown = Admob.Instance.interstitial;
         Assert.True(shown.IsLoaded());
+        Admob.Instance.interstitialAdID = "interstitial-id";
         shown.Show();
         Do("wait 0.05");
         Assert.NotSame(shown, Admob.Instance.interstitial);
         Assert.True(Admob.Instance.interstitial.IsLoaded());
+        Assert.Equal("interstitial-id", Admob.Instance.interstitial.adUnitId);
     }
 
     [Fact]
@@ -88,10 +90,12 @@ public class MenuTests : Play
         AdFailedToLoadEventArgs noFill = new AdFailedToLoadEventArgs { Message = "No fill" };
         BannerView smart = Admob.Instance.bannerView;
 
+        Admob.Instance.bannerAdID = "banner-id";
         Admob.Instance.BannerAdLoadFailed(smart, noFill);
         BannerView retried = Admob.Instance.bannerView;
         Assert.NotSame(smart, retried);
         Assert.Same(AdSize.Banner, retried.size);
+        Assert.Equal("banner-id", retried.adUnitId);
 
         Admob.Instance.BannerAdLoadFailed(retried, noFill);
         Assert.Same(retried, Admob.Instance.bannerView);
