@@ -83,7 +83,7 @@ public class UIController : MonoBehaviour {
 	void Update () {
         // The back key goes from GirlSelection to MainMenu and quits from MainMenu. Other pages
         // ignore it.
-        if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+        if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
         {
             if (currentVisiblePage.Equals("GirlSelection"))
             {

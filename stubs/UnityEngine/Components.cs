@@ -21,20 +21,20 @@ namespace UnityEngine
     {
         static bool held, wasHeld;
         static Vector3 pointer;
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysLastFrame = new HashSet<KeyCode>();
 
         /// <summary>The host's pointer, in screen pixels, for the coming frame.</summary>
         public static void SetPointer(bool down, Vector3 screenPosition) { held = down; pointer = screenPosition; }
         /// <summary>The host holds a key for the coming frame.</summary>
         public static void PressKey(KeyCode key) { keys.Add(key); }
 
-        internal static void EndFrame() { wasHeld = held; keys.Clear(); }
+        internal static void EndFrame() { wasHeld = held; keysLastFrame.Clear(); keysLastFrame.UnionWith(keys); keys.Clear(); }
 
         public static Vector3 mousePosition { get { return pointer; } }
         public static bool GetMouseButton(int button) { return held; }
         public static bool GetMouseButtonDown(int button) { return held && !wasHeld; }
         public static bool GetMouseButtonUp(int button) { return !held && wasHeld; }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !keysLastFrame.Contains(key); }
     }
 
     public static class Screen

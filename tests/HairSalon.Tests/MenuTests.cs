@@ -48,10 +48,10 @@ public class MenuTests : Play
         Assert.True(Active("MainMenu"));
         Assert.False(Active("GirlSelection"));
 
-        Do("tap Play", "key Escape");
+        Do("tap Play", "key Escape", "key Escape");
         Assert.True(Active("MainMenu"));
         Assert.False(Engine.quit);
-        Do("key Escape");
+        Do("wait 0.1", "key Escape");
         Assert.True(Engine.quit);
     }
 
