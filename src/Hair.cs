@@ -101,6 +101,10 @@ public class Hair : MonoBehaviour {
                         HairController.main.PlayScissorSound();
                         regenerateHair(tempTouch);
                     }
+                    else
+                    {
+                        StartCoroutine("ActivateHairCut", 1.1f);
+                    }
                 }
             }
         }

@@ -113,6 +113,11 @@ public class ToolTests : Styling
         Do("down " + Along(30, 1), "up");
         Assert.Equal(0.5f, Strand(30).localScale.y, 3);
         Assert.True(Strand(30).GetComponent<SpriteRenderer>().enabled);
+
+        Do("tap Scissor", "down " + Along(1, 0.05f), "up", "tap HairGenerator", "down " + Along(1, 0.05f), "wait 0.3", "up");
+        Assert.True(Strand(1).GetComponent<SpriteRenderer>().enabled);
+        Do("tap Scissor", "wait 1", "down " + Along(1, 0.3f), "up");
+        Assert.Equal(0.15f, Strand(1).localScale.y, 3);
     }
 
     [Fact]
