@@ -35,7 +35,8 @@ public class EyeAnim: MonoBehaviour {
 
 	public void StopDrierAnim()
 	{
-		// Also cancels a running surprise and releases isPlaying.
+		// Also cancels a running surprise, with its timer, and releases isPlaying.
+		StopAllCoroutines();
 		isPlaying = false;
 		animator.SetBool ("BlinkAnim", false);
 		animator.SetBool ("DrierBlink", false);

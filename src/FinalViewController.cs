@@ -97,6 +97,7 @@ public class FinalViewController : MonoBehaviour {
         yield return new WaitForEndOfFrame();
 
         snapShot.SaveTextureToGallery(tex);
+        Destroy(tex);
 
         yield return new WaitForEndOfFrame();
       
@@ -190,6 +191,7 @@ public class FinalViewController : MonoBehaviour {
         tex.Apply();
         //STEP 1
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
 
         yield return new WaitForEndOfFrame();
         // Buttons come back before the upload finishes, and LogCallback enables them again.

@@ -67,6 +67,6 @@ public class HairFall : MonoBehaviour {
 
         zAngle = this.transform.eulerAngles.z + Random.Range(-15f, 15f);
 
-        NextAngle = Quaternion.Euler(new Vector3(this.transform.localRotation.x,this.transform.localRotation.y,zAngle));
+        NextAngle = Quaternion.Euler(new Vector3(this.transform.eulerAngles.x,this.transform.eulerAngles.y,zAngle));
     }
 }

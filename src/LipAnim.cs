@@ -26,6 +26,7 @@ public class LipAnim: MonoBehaviour {
 	public void PlayLipAnim()
 	{
 		if (!isPlaying) {
+			isPlaying = true;
 			animator.SetBool ("Smile", true);
 			AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo (0);
 			StartCoroutine (StopLipAnim (2.0f));
@@ -35,6 +36,7 @@ public class LipAnim: MonoBehaviour {
 	IEnumerator StopLipAnim(float waitTime)
 	{
 		yield return new WaitForSeconds (waitTime);
+		isPlaying = false;
 		animator.SetBool ("Smile", false);
 	}
 

@@ -199,6 +199,8 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, args));
         }
 
+        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
+
         public static void print(object message) { Debug.Log(message); }
     }
 }
