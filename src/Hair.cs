@@ -91,7 +91,7 @@ public class Hair : MonoBehaviour {
 
                 // One cut per strand until ActivateHairCut clears canCutHair, and at most 1000
                 // cuts in total.
-                if (GetComponent<Collider2D>().OverlapPoint(tempTouch) && canCutHair && HairController.main.currentHairPieceCount < 1000)
+                if (GetComponent<Collider2D>().OverlapPoint(tempTouch) && canCutHair && HairController.main.currentHairPieceCount < HairController.maxHairPieceCount)
                 {  
                     canCutHair = false;
                     HairController.main.currentHairPieceCount += 1;
@@ -356,6 +356,6 @@ public class Hair : MonoBehaviour {
         float xDiff = p2.x - p1.x;
         float yDiff = p2.y - p1.y;
         // Angle in degrees from p1 to p2, between -180 and 180.
-        return Mathf.Atan2(yDiff, xDiff) * (180 / Mathf.PI);
+        return Mathf.Atan2(yDiff, xDiff) * Mathf.Rad2Deg;
     }
 }
