@@ -153,7 +153,7 @@ public List<Sprite> girlsList = new List<Sprite> ();
 			// The resource name is the prefix plus the id; for example, hat 4 loads
 			// "GamePlay/Accessories/Hats/Hat_4". Resources.Load returns null when no such asset
 			// exists. Every pick copies the texture and builds a new sprite.
-			Texture2D texture =(Texture2D) Instantiate((Resources.Load( path + string.Empty + id)as Texture2D)) as Texture2D;
+			Texture2D texture = (Texture2D)Instantiate(Resources.Load(path + id) as Texture2D);
 			// The sprite covers the whole texture with a centred pivot, so the transform's
 			// localPosition marks the item's centre.
 			Sprite selected = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
