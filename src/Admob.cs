@@ -77,10 +77,8 @@ public class Admob : MonoBehaviour
 
     private void RequestBanner(AdSize adSize)
     {
-        string adUnitId = bannerAdID;
-
         // Create a banner at the top of the screen.
-        bannerView = new BannerView(adUnitId, adSize, AdPosition.Top);
+        bannerView = new BannerView(bannerAdID, adSize, AdPosition.Top);
         AdRequest request;
 
         // Both branches tag child-directed treatment. family only adds the families extra.
@@ -105,10 +103,8 @@ public class Admob : MonoBehaviour
 
     private void RequestInterstitial()
     {
-        string adUnitId = interstitialAdID;
-
         // Initialize an InterstitialAd.
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(interstitialAdID);
         AdRequest request;
         if (family)
         {

@@ -60,8 +60,7 @@ public class Controller : MonoBehaviour {
         else{
             // Requires an active object named exactly "Girl" carrying a Girl component, or this
             // throws.
-            Girl temGirl = GameObject.Find("Girl").GetComponent<Girl>();
-            temGirl.ShowCurrentGirl();
+            GameObject.Find("Girl").GetComponent<Girl>().ShowCurrentGirl();
             HairController.main.RefreshHair();
         }
     }

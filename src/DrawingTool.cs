@@ -43,8 +43,7 @@ public class DrawingTool : MonoBehaviour {
             // Hair component.
             if(collision.collider.name.Contains("Hair"))
             {
-                Transform tempObj = collision.collider.transform;
-                tempObj.GetComponent<Hair>().spawnHair();
+                collision.collider.GetComponent<Hair>().spawnHair();
             }
 
         }
@@ -52,24 +51,21 @@ public class DrawingTool : MonoBehaviour {
         {
             if (collision.collider.name.Contains("Hair"))
             {
-                Transform tempObj = collision.collider.transform;
-                tempObj.GetComponent<Hair>().makeHairColor(HairController.main.selectedColor);
+                collision.collider.GetComponent<Hair>().makeHairColor(HairController.main.selectedColor);
             }
         }
         else if (HairController.main.currentTool == HairController.Tool.HairStraightner)
         {
             if (collision.collider.name.Contains("Hair"))
             {
-                Transform tempObj = collision.collider.transform;
-                tempObj.GetComponent<Hair>().makeHairStraight();
+                collision.collider.GetComponent<Hair>().makeHairStraight();
             }
         }
         else if (HairController.main.currentTool == HairController.Tool.HairCurler)
         {
             if (collision.collider.name.Contains("Hair"))
             {
-                Transform tempObj = collision.collider.transform;
-                tempObj.GetComponent<Hair>().makeHairCurl();
+                collision.collider.GetComponent<Hair>().makeHairCurl();
             }
         }
         else if (HairController.main.currentTool == HairController.Tool.Comb)

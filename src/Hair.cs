@@ -192,7 +192,6 @@ public class Hair : MonoBehaviour {
     {
         GetComponent<HairAnimation>().playAnim = false;
         HairController.main.StopEyeAnim();
-        HairController.main.StopEyeAnim();
         HairController.main.StopHairDryerSound();
     }
 
@@ -200,7 +199,6 @@ public class Hair : MonoBehaviour {
 
     public void regenerateHair(Vector3 detachedPosition)
     {
-        Vector3 tempHairFallingPosistion = detachedPosition;
         float tempFallingHairScale = transform.localScale.y;
 
         Vector3 tempV1 = transform.position - detachedPosition;
@@ -222,10 +220,9 @@ public class Hair : MonoBehaviour {
             tempScaleVal = 0.12f;
         }
         transform.localScale = new Vector3(transform.localScale.x, tempScaleVal, 1);
-        float tempNewScale = transform.localScale.y;
         // The falling piece gets the lost length, for example old scale 1.0 cut to 0.25 drops a
         // 0.75 piece.
-        generateFallingHair(tempHairFallingPosistion, tempFallingHairScale-tempNewScale);
+        generateFallingHair(detachedPosition, tempFallingHairScale-transform.localScale.y);
 
 
         // Cuts on this strand are blocked for 1.1 seconds.
@@ -254,9 +251,7 @@ public class Hair : MonoBehaviour {
         tempGameObj.transform.localPosition = new Vector3(fallingHairPos.x, fallingHairPos.y,0);
         tempGameObj.transform.localScale = new Vector3(transform.localScale.x, scaleVal, transform.localScale.z);
         tempGameObj.transform.eulerAngles = transform.eulerAngles;
-        SpriteRenderer tempSPrite = tempGameObj.GetComponent<SpriteRenderer>();
-        tempSPrite.color = hairColor;
-        fallingHairPos.y = 0;
+        tempGameObj.GetComponent<SpriteRenderer>().color = hairColor;
     }
 
     public void removeHair(Vector3 detachedPosition)

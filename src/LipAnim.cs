@@ -28,7 +28,6 @@ public class LipAnim: MonoBehaviour {
 		if (!isPlaying) {
 			isPlaying = true;
 			animator.SetBool ("Smile", true);
-			AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo (0);
 			StartCoroutine (StopLipAnim (2.0f));
 		}
 	}
